@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Net.Sockets;
 using System.Text;
+using System.Configuration;
 
 namespace Role_Test
 {
@@ -23,7 +24,7 @@ namespace Role_Test
             // differs from the opening one, so keep the exact text the controller expects.
             byte[] buffer = ASCIIEncoding.ASCII.GetBytes("<RL_BEGIN>  <RL0>1000</RL0>  <RL1>2000</RL1></RL_END>");
 
-            socet.Connect("192.168.1.14", 5000);
+            socet.Connect(ConfigurationManager.AppSettings["Controller_Address"], 5000);
 
             if(socet.Connected)
             {
