@@ -25,7 +25,7 @@ relay-control: build
 	socat -u PTY,link=$(PORT),raw,echo=0 STDOUT > $(PORT).out & \
 	while [ ! -e $(PORT) ]; do sleep 0.1; done; \
 	LD_PRELOAD=$(CURDIR)/stubs/libpty_tiocm.so mono $(RELAY_CONTROL) '$(CMD)' $(PORT); \
-	sleep 0.2; kill $$!; echo "The board received: $$(cat $(PORT).out)"
+	sleep 0.2; kill $$!; echo "The board received: $$(cat -v $(PORT).out)"
 
 role-test: build
 	sed -i 's/"192.168.1.14"/"127.0.0.1"/' $(ROLE_TEST).config

@@ -66,13 +66,13 @@ namespace Relay.Tests
     }
 
     [Fact]
-    public void Choosing_another_board_opens_it_at_the_next_open()
+    public void Choosing_another_board_closes_the_open_one()
     {
       Environment.SetEnvironmentVariable("RELAY_USB_BOARDS", Two_Boards);
       Click("Open_Device_Click");
       Field<ComboBox>("Combo_Device_List").SelectedIndex = 1;
       Click("Combo_Device_List_SelectionChangeCommitted");
-      Assert.EndsWith("\nCihaz ile bağlantı kuruldu.\nCihaz ile bağlantı kuruldu.", Click("Open_Device_Click"));
+      Assert.EndsWith("\nCihaz ile bağlantı kuruldu.\nCihaz kapatıldı.\nCihaz ile bağlantı kuruldu.", Click("Open_Device_Click"));
     }
 
     [Fact]
@@ -83,6 +83,9 @@ namespace Relay.Tests
       Environment.SetEnvironmentVariable("RELAY_USB_BOARDS", Two_Boards);
       Field<ComboBox>("Combo_Relay").SelectedIndex = 16;
       Assert.EndsWith("\nCihaz ile bağlantı kuruldu.\nİşlem başarılı.", Click("Trigger_Relay_Click"));
+
+      Field<TextBox>("Edit_Duration").Text = "";
+      Assert.EndsWith("\nİşlem başarılı.\nGeçersiz süre!", Click("Trigger_Relay_Click"));
     }
   }
 }

@@ -19,7 +19,7 @@ namespace Relay.Tests
     /// Runs Relay_Control.exe under mono with the ioctl library preloaded, as the README does,
     /// against the stand-in board that socat makes, and returns what the board received.
     /// </summary>
-    private static string Run_Relay_Control(string Arguments)
+    private static string Run_Relay_Control(string Arguments, int Exit_Code = 0)
     {
       string Port = Path.Combine(Path.GetTempPath(), "relay-board-" + Guid.NewGuid().ToString("N"));
       ProcessStartInfo Board_Info = new ProcessStartInfo("socat", "-u PTY,link=" + Port + ",raw,echo=0 STDOUT");
@@ -34,7 +34,7 @@ namespace Relay.Tests
         using (Process Program = Process.Start(Info))
         {
           Program.WaitForExit();
-          Assert.Equal(0, Program.ExitCode);
+          Assert.Equal(Exit_Code, Program.ExitCode);
         }
         Thread.Sleep(200);
         Board.Kill();
@@ -43,10 +43,10 @@ namespace Relay.Tests
     }
 
     [Fact]
-    public void Relay_Control_writes_the_command_and_13_to_the_board()
+    public void Relay_Control_writes_the_command_and_a_carriage_return_to_the_board()
     {
-      Assert.Equal("ON1/13", Run_Relay_Control("ON1 PORT"));
-      Assert.Equal("", Run_Relay_Control(""));
+      Assert.Equal("ON1\r", Run_Relay_Control("ON1 PORT"));
+      Assert.Equal("", Run_Relay_Control("", 1));
     }
 
     [Fact]

@@ -19,17 +19,19 @@ namespace Role_Test
         /// </summary>
         private void Btn_Trigger_Relay_Click(object sender, EventArgs e)
         {
-            TcpClient socet = new TcpClient();
-            // Durations are in milliseconds: RL0 gets 1000 and RL1 gets 2000. The closing tag
-            // differs from the opening one, so keep the exact text the controller expects.
-            byte[] buffer = ASCIIEncoding.ASCII.GetBytes("<RL_BEGIN>  <RL0>1000</RL0>  <RL1>2000</RL1></RL_END>");
-
-            socet.Connect(ConfigurationManager.AppSettings["Controller_Address"], 5000);
-
-            if(socet.Connected)
+            using (TcpClient socet = new TcpClient())
             {
-                socet.Client.Send(buffer);
-                socet.Client.Close();
+                // Durations are in milliseconds: RL0 gets 1000 and RL1 gets 2000. The closing tag
+                // differs from the opening one, so keep the exact text the controller expects.
+                byte[] buffer = ASCIIEncoding.ASCII.GetBytes("<RL_BEGIN>  <RL0>1000</RL0>  <RL1>2000</RL1></RL_END>");
+
+                socet.Connect(ConfigurationManager.AppSettings["Controller_Address"], 5000);
+
+                if(socet.Connected)
+                {
+                    socet.Client.Send(buffer);
+                    socet.Client.Close();
+                }
             }
         }
     }

@@ -134,9 +134,9 @@ namespace Demo
 
       private void Combo_Device_List_SelectionChangeCommitted(object sender, EventArgs e)
       {
-        // Picking another board marks the device as not open. The next open or trigger then opens
-        // the new selection. CloseDevice is not called here.
-        Opened = false;
+        // Picking another board closes the open device. The next open or trigger then opens the
+        // new selection.
+        Close_Device_Click(null, null);
       }
 
       private void Trigger_Relay_Click(object sender, System.EventArgs e)
@@ -145,9 +145,12 @@ namespace Demo
         // fails or no board exists.
         Open_Device_Click(null, null);
         // The combo box index is sent as the relay number. Index 0 is the "all relays" entry, and
-        // 1 to 16 are the single relays. Non-numeric or negative duration text makes
-        // Convert.ToUInt32 throw.
-        if (Relay_Control_Lib.Trigger_Relay((uint)Combo_Relay.SelectedIndex, Convert.ToUInt32(Edit_Duration.Text)))
+        // 1 to 16 are the single relays. Non-numeric or negative duration text is reported and
+        // nothing is sent.
+        uint Duration;
+        if (!UInt32.TryParse(Edit_Duration.Text, out Duration))
+          Show_Message("Geçersiz süre!");
+        else if (Relay_Control_Lib.Trigger_Relay((uint)Combo_Relay.SelectedIndex, Duration))
           Show_Message("İşlem başarılı.");
         else Show_Message("İşlem başarısız!");
       }
