@@ -1,7 +1,7 @@
 STUBS = stubs/libRelay_Control_USB_Lib.so stubs/libpty_tiocm.so
-DEMO = 001_RelayControl/src/Demo/bin/Debug/net48/Demo.exe
-RELAY_CONTROL = 001_RelayControl/src/Relay_Control/bin/Debug/net48/Relay_Control.exe
-ROLE_TEST = 002_RoleTest/src/bin/Debug/net48/Role_Test.exe
+DEMO = Demo/bin/Debug/net48/Demo.exe
+RELAY_CONTROL = Relay_Control/bin/Debug/net48/Relay_Control.exe
+ROLE_TEST = Role_Test/bin/Debug/net48/Role_Test.exe
 BOARDS = 0x16C0:0x05DF:0x0100:Vendor A:Relay16:SN-0001;0x16C0:0x05DF:0x0200:Vendor B:Relay8:SN-0002
 CMD = ON1
 PORT = /tmp/relay-board
